@@ -103,10 +103,9 @@ public class menu : MonoBehaviour {
 			}else{
 				if(GUI.Button(new Rect(1170,600,95,85),"",sound_off))
 				{
-					// Sound is still off at this point, so this click never plays.
+					PlayerPrefs.SetInt("sound",0);
 					if(PlayerPrefs.GetInt("sound")==0)
 						audio.PlayOneShot(click_sound);
-					PlayerPrefs.SetInt("sound",0);
 				}
 			}
 			if (GUI.Button (new Rect (1170, 700, 95, 85), "", help_btn)) {

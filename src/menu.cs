@@ -116,7 +116,7 @@ public class menu : MonoBehaviour {
 				isquit=false;
 			}
 		}else if (ishelp) {
-			GUI.DrawTexture (new Rect ((float)0, (float)0, 1280, 800), help_bg);
+			GUI.DrawTexture (new Rect (0, 0, 1280, 800), help_bg);
 			// Any click on the full-screen help closes it.
 			if (GUI.Button (new Rect(0,0,1280,800), "", ls)) {
 				isquit=false;

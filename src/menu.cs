@@ -116,9 +116,9 @@ public class menu : MonoBehaviour {
 				isquit=false;
 			}
 		}else if (ishelp) {
-			GUI.DrawTexture (new Rect (0, 0, 1280, 800), help_bg);
+			GUI.DrawTexture (new Rect (0, 0, native_width, native_height), help_bg);
 			// Any click on the full-screen help closes it.
-			if (GUI.Button (new Rect(0,0,1280,800), "", ls)) {
+			if (GUI.Button (new Rect(0,0,native_width,native_height), "", ls)) {
 				isquit=false;
 				ishelp=false;
 				isplay=true;

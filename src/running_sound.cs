@@ -14,7 +14,7 @@ public class running_sound : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Checked every frame so mute follows state changes immediately.
-		if (((anim.GetCurrentAnimatorStateInfo (0).IsName ("Base Layer.Run Cat"))) && Time.timeScale > 0 && PlayerPrefs.GetInt("sound")==0)
+		if (anim.GetCurrentAnimatorStateInfo (0).IsName ("Base Layer.Run Cat") && Time.timeScale > 0 && PlayerPrefs.GetInt("sound")==0)
 			this.audio.mute = false;
 		else
 			this.audio.mute = true;
